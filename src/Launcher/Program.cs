@@ -1,0 +1,20 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+namespace Launcher
+{
+	internal static class Bootstrap
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[STAThread]
+		private static void Main()
+		{
+			// Both rendering settings must be made before the first window is created, or they do
+			// not apply.
+			Application.EnableVisualStyles();
+			Application.SetCompatibleTextRenderingDefault(false);
+			Application.Run(new PSTMerge.Form1());
+		}
+	}
+}

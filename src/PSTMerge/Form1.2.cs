@@ -1,0 +1,559 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Management;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+
+using Aspose.Email.Storage.Pst;
+
+using AdvancedWizardControl.EventArguments;
+using AdvancedWizardControl.Wizard;
+
+namespace PSTMerge
+{
+    public partial class Form1 : Form
+    {
+        private void AddSubFolderNodes(PersonalStorage store, FolderInfo folder, TreeNode parentNode)
+        {
+            try
+            {
+                int imgIndex = 10;
+                FolderInfoCollection subFolders = folder.GetSubFolders();
+
+                foreach (FolderInfo subFolder in subFolders)
+                {
+                    try
+                    {
+                        TreeNode tempnode = null;
+                        int countmessage = subFolder.ContentCount;
+                        if (this.folderTree.InvokeRequired)
+                        {
+                            this.folderTree.Invoke((MethodInvoker)delegate
+                            {
+                                imgIndex = iconAssignetor(subFolder.DisplayName, subFolder.ContainerClass);
+                                tempnode = parentNode.Nodes.Add(subFolder.DisplayName, subFolder.DisplayName, imgIndex, imgIndex);
+                                tempnode.Expand();
+                                if (countmessage != 0)
+                                    tempnode.Text = tempnode.Text + " (" + countmessage.ToString() + ")";
+                            });
+                        }
+                        else
+                        {
+                            imgIndex = iconAssignetor(subFolder.DisplayName, subFolder.ContainerClass);
+                            tempnode = (TreeNode)parentNode.Nodes.Add(subFolder.DisplayName, subFolder.DisplayName, imgIndex, imgIndex);
+                            tempnode.Expand();
+                            if (countmessage != 0)
+                                tempnode.Text = tempnode.Text + " (" + countmessage.ToString() + ")";
+                        }
+
+                        clsFolderList fl = new clsFolderList();
+                        fl.currentFilePath = PSTFilePath;
+                        fl.folderInfo = subFolder;
+                        fl.TreeNode = tempnode;
+                        fl.FullPath = tempnode.FullPath;
+                        fl.messageCount = countmessage;
+                        FoldersToMerge.Add(fl);
+                        AddSubFolderNodes(store, subFolder, tempnode);
+                    }
+                    catch { }
+                }
+            }
+            catch { }
+        }
+        private int iconAssignetor(string foldname,string containertype)
+        {
+            int imgIndex = 0;
+            string foldtype = foldname;
+            if (foldtype == this.ProductName)
+            {
+                imgIndex = 0;
+            }
+            else if (foldtype == "Inbox" || foldtype == "受信トレイ")
+            {
+                imgIndex = 3;
+            }
+            else if (foldtype == "Sent Items" || foldtype == "送信済みアイテム")
+            {
+                imgIndex = 10;
+            }
+            else if (foldtype == "Calendar")
+            {
+                imgIndex = 9;
+            }
+            else if (foldtype == "Contacts")
+            {
+                imgIndex = 7;
+            }
+            else if (foldtype == "Journal")
+            {
+                imgIndex = 5;
+            }
+            else if (foldtype == "Notes")
+            {
+                imgIndex = 10;
+            }
+            else if (foldtype == "Outbox")
+            {
+                imgIndex = 4;
+            }
+            else if (foldtype == "Deleted Items" || containertype.Contains("3.0") || containertype.Contains("4.0"))
+            {
+                imgIndex = 2;
+            }
+            else if (foldtype == "Tasks" || containertype.Contains("1.0") || containertype.Contains("2.0"))
+            {
+                imgIndex = 1;
+            }
+            else if (foldtype == "5340aa7c-June18_Schedule" || containertype.Contains("8.0") || containertype.Contains("9.0"))
+            {
+                imgIndex = 8;
+            }
+            else if (foldtype == "5340aa7c-IAR_Reports" || containertype.Contains("6.0") || containertype.Contains("7.0"))
+            {
+                imgIndex = 6;
+            }
+            else if (foldtype == "LostAndFound")
+            {
+                imgIndex = 10;
+            }
+            else if (foldtype == "送信トレイ" || foldtype == "削除済みアイテム" || foldtype == "Task" || containertype.Contains("IPF.Task") || containertype.Contains("a.0"))
+            {
+                imgIndex = 9;
+            }
+            else if (foldtype == "Search Folders")
+            {
+                imgIndex = 10;
+            }
+            else if (foldtype == "Top of Personal Folders")
+            {
+                imgIndex = 10;
+            }
+            else if (foldtype == "7340aa7c-Schedule")
+            {
+                imgIndex = 10;
+            }
+            else
+            {
+                imgIndex = 10;
+            }
+            return imgIndex;
+        } 
+
+        private void LoadPstFilesInBackground(object sender, DoWorkEventArgs e)
+        {
+            if (folderTree.InvokeRequired)
+            {
+                this.folderTree.Invoke(new MethodInvoker(DisableActionButtons));
+            }
+            else
+            {
+                NextButton.Enabled = false;
+                BackButton.Enabled = false;
+            }
+            foreach (sourceFileList src in SourceFiles)
+            {
+                PSTFilePath = src.FilePath;
+                if (src.FolderList == null)
+                {
+                    TreeNode oStoreNode = null;
+                    if (File.Exists(PSTFilePath))
+                    {
+                        TreeNode tempNode = null;
+                        FoldersToMerge = new List<clsFolderList>();
+                        int imgIndex = 10;
+                        if (this.folderTree.InvokeRequired)
+                        {
+                            this.folderTree.Invoke((MethodInvoker)delegate
+                            {
+                                oStoreNode = folderTree.Nodes.Add(PSTFilePath);
+                            });
+                        }
+                        else
+                        {
+                            oStoreNode = folderTree.Nodes.Add(PSTFilePath);
+                        }
+                        try
+                        {
+                            using (Aspose.Email.Storage.Pst.PersonalStorage store = Aspose.Email.Storage.Pst.PersonalStorage.FromFile(PSTFilePath))
+                            {
+                                currentStorage = store;
+                                if (currentStorage.RootFolder.ContentCount > 0)
+                                {
+                                    try
+                                    {
+                                        int countmessage = currentStorage.RootFolder.ContentCount;
+                                        imgIndex = iconAssignetor("Top of Personal Folders", currentStorage.RootFolder.ContainerClass);
+                                        if (this.folderTree.InvokeRequired)
+                                        {
+                                            this.folderTree.Invoke((MethodInvoker)delegate
+                                            {
+                                                tempNode = oStoreNode.Nodes.Add("Top of Personal Folders", "Top of Personal Folders", imgIndex, imgIndex);
+                                                if (countmessage != 0)
+                                                    tempNode.Text = tempNode.Text + " (" + countmessage.ToString() + ")";
+                                            });
+                                        }
+                                        else
+                                        {
+                                            tempNode = oStoreNode.Nodes.Add("Top of Personal Folders", "Top of Personal Folders", imgIndex, imgIndex);
+                                            if (countmessage != 0)
+                                                tempNode.Text = tempNode.Text + " (" + countmessage.ToString() + ")";
+                                        }
+
+                                        clsFolderList fl = new clsFolderList();
+                                        fl.currentFilePath = PSTFilePath;
+                                        fl.folderInfo = currentStorage.RootFolder;
+                                        fl.TreeNode = tempNode;
+                                        fl.FullPath = tempNode.FullPath;
+                                        fl.messageCount = countmessage;
+                                        FoldersToMerge.Add(fl);
+                                    }
+                                    catch (Exception) { }
+                                }
+                                FolderInfoCollection rootSubFolders = currentStorage.RootFolder.GetSubFolders();
+                                foreach (FolderInfo folderInfo in rootSubFolders)
+                                {
+                                    try
+                                    {
+                                        TreeNode tempNode1 = null;
+                                        int countmessage = folderInfo.ContentCount;
+                                        if (this.folderTree.InvokeRequired)
+                                        {
+                                            this.folderTree.Invoke((MethodInvoker)delegate
+                                            {
+                                                imgIndex = iconAssignetor(folderInfo.DisplayName, folderInfo.ContainerClass);
+                                                tempNode1 = oStoreNode.Nodes.Add(folderInfo.DisplayName, folderInfo.DisplayName, imgIndex, imgIndex);
+                                                tempNode1.Expand();
+                                                if (countmessage != 0)
+                                                    tempNode1.Text = tempNode1.Text + " (" + countmessage.ToString() + ")";
+                                            });
+                                        }
+                                        else
+                                        {
+                                            imgIndex = iconAssignetor(folderInfo.DisplayName, folderInfo.ContainerClass);
+                                            tempNode1 = oStoreNode.Nodes.Add(folderInfo.DisplayName, folderInfo.DisplayName, imgIndex, imgIndex);
+                                            tempNode1.Expand();
+                                            if (countmessage != 0)
+                                                tempNode1.Text = tempNode1.Text + " (" + countmessage.ToString() + ")";
+                                        }
+
+                                        clsFolderList fl = new clsFolderList();
+                                        fl.currentFilePath = PSTFilePath;
+                                        fl.folderInfo = folderInfo;
+                                        fl.TreeNode = tempNode1;
+                                        fl.FullPath = tempNode1.FullPath;
+                                        fl.messageCount = countmessage;
+                                        FoldersToMerge.Add(fl);
+                                        AddSubFolderNodes(store, folderInfo, tempNode1);
+                                    }
+                                    catch { }
+                                }
+                            }
+                        }
+                        catch { }
+                    }
+                    src.FolderList = FoldersToMerge;
+                    if (this.folderTree.InvokeRequired)
+                    {
+                        this.folderTree.Invoke((MethodInvoker)delegate
+                        {
+                            fileProgressBar.Value = 0;
+                            oStoreNode.Checked = true;
+                            folderTree.ExpandAll();
+                            folderTree.SelectedNode = oStoreNode;
+                        });
+                    }
+                    else
+                    {
+                        fileProgressBar.Value = 0;
+                        oStoreNode.Checked = true;
+                        folderTree.ExpandAll();
+                        folderTree.SelectedNode = oStoreNode;
+                    }
+                }
+            }
+            if (folderTree.InvokeRequired)
+            {
+                this.folderTree.Invoke(new MethodInvoker(EnableActionButtons));
+            }
+            else
+            {
+                NextButton.Enabled = true;
+                BackButton.Enabled = true;
+                progressLabel.Visible = false;
+            }
+        }
+
+        #region "Wizard event"
+
+        private void OnWizardPageChanging(object sender, WizardEventArgs e)
+        {
+            string curPageName = ((System.Windows.Forms.Control)(Wizard.WizardPages[e.CurrentPageIndex])).Name;
+            if (curPageName == "tstwPage2")
+            {
+                if (SourceFiles.Count > 0)
+                {
+                    BackgroundWorker bwSource = new BackgroundWorker();
+                    bwSource.DoWork += new DoWorkEventHandler(LoadPstFilesInBackground);
+                    bwSource.RunWorkerAsync();
+                    e.AllowPageChange = true;
+                }
+                else
+                {
+                    BackButton.Enabled = false;
+                    MessageBox.Show("Please Add or Search PST File For Performing merge Operation.", product.pd_title);
+                    e.AllowPageChange = false;
+                }
+            }
+            else if (curPageName == "tstwpDest")
+            {
+                if (GetCheckedNodesCount(folderTree.Nodes) == 0)
+                {
+                    MessageBox.Show("Please select atleast one folder from source tree for merge Operation.", product.pd_title);
+                    e.AllowPageChange = false;
+                }
+                else
+                {
+                    e.AllowPageChange = true;
+                }
+            }
+            else if (curPageName == "tstwpLog")
+            {
+                e.AllowPageChange = true;
+            }
+            else if (curPageName == "tstwpFinish")
+            {
+                if (string.IsNullOrEmpty(OutputFolder))
+                {
+                    MessageBox.Show("Please Select Destination PST File", product.pd_title);
+                    e.AllowPageChange = false;
+                }
+                else
+                {
+                    e.AllowPageChange = true;
+                }
+
+                if (!String.IsNullOrEmpty(OutputFolder))
+                {
+                    BackButton.Enabled = false;
+                    NextButton.Enabled = false;
+                    startSplit();
+                }
+            }
+            else
+            {
+                NextButton.Enabled = true;
+            }
+        }
+        #endregion
+
+        public void UpdateProgressMeter(string subject, string status, int messageCount1)
+        {
+            try
+            {
+                StageLabel.Text = status;
+                MigrationProgress.Value = messageCount1;
+                ProgressLabel.Text = subject;
+                ProgressLabel.Refresh();
+            }
+            catch { }
+        }
+
+        private void RunProgressThread()
+        {
+
+            try
+            {
+                ProgressCallback = new ProgressDelegate(UpdateProgressMeter);
+                ProcessFilesInBackground(null, null);
+            }
+            catch (ThreadAbortException)
+            {
+            }
+        }
+        #region "Method(s)"
+        public void startSplit()
+        {
+            if (t_BigOperation != null)
+            {
+                if (t_BigOperation.IsAlive)
+                {
+                    t_BigOperation.Resume();
+                }
+                else
+                {
+                    t_BigOperation = null;
+                    t_BigOperation = new Thread(RunProgressThread);
+                    t_BigOperation.IsBackground = true;
+                    t_BigOperation.Name = "Thread 1 : Splitting PST";
+                    t_BigOperation.Priority = ThreadPriority.Highest;
+                    t_BigOperation.Start();
+                }
+            }
+            else
+            {
+                t_BigOperation = new Thread(RunProgressThread);
+                t_BigOperation.Name = "Thread 1 : Splitting PST";
+                t_BigOperation.Priority = ThreadPriority.Highest;
+                t_BigOperation.Start();
+            }
+        }
+
+        public FolderInfo AddFolder(string folderPath,string FolderType)
+        {
+            if (createdStorage != null)
+            {
+                FolderInfo parentFolder = createdStorage.RootFolder;
+                FolderInfo newFolder = default(FolderInfo);
+
+                string[] path = folderPath.Split((char)(System.IO.Path.DirectorySeparatorChar));
+
+                if (FolderType == null)
+                    FolderType = "IPF.Note";
+
+                if (FolderType == "IPF.Note" || FolderType.ToLower() == "mail")
+                    FolderType = "Inbox";
+                else if (FolderType == "IPF.Folder" || FolderType.ToLower() == "folder")
+                    FolderType = "Folder";
+                else if (FolderType == "Sent Items" || FolderType.ToLower() == "sent items")
+                    FolderType = "Sent Items";
+                else if (FolderType == "IPF.Appointment" || FolderType.ToLower() == "calender")
+                    FolderType = "Calendar";
+                else if (FolderType == "Inbox" || FolderType.ToLower() == "inbox")
+                    FolderType = "Inbox";
+
+
+                foreach (string D in path)
+                {
+                    if (createdStorage != null)
+                    {
+                        try
+                        {
+                            IEnumerable<FolderInfo> enu = parentFolder.EnumerateFolders();
+                            bool folderExists = false;
+                            foreach (FolderInfo fld in enu)
+                            {
+                                if (fld.DisplayName == D)
+                                {
+                                    folderExists = true;
+                                    parentFolder = fld;
+
+                                }
+                            }
+                            if (!folderExists)
+                            {
+                                if (FolderType == "")
+                                {
+                                    if (D == "Tasks")
+                                    {
+                                        FolderType = "IPF.Note";
+                                    }
+                                    else if (D == "Inbox")
+                                    {
+                                        FolderType = "Inbox";
+                                    }
+                                    else if (D == "Sent Items")
+                                    {
+                                        FolderType = "Sent Items";
+                                    }
+                                    else if (D == "Calendar")
+                                    {
+                                        FolderType = "Calendar";
+                                    }
+                                    else if (D == "Inbox")
+                                    {
+                                        FolderType = "Inbox";
+                                    }
+                                    else if (D == "Task")
+                                    {
+                                        FolderType = "Task";
+                                    }
+                                    else
+                                    {
+                                        FolderType = "IPF.Note";
+                                    }
+                                }
+                                newFolder = parentFolder.AddSubFolder(D, FolderType);
+                                parentFolder = newFolder;
+                            }
+                        }
+                        catch { }
+                    }
+                }
+                return parentFolder;
+            }
+            return null;
+        }
+
+
+        public void CreatePST(String Path, string PSTStoreName, int index)
+        {
+            string DestPath = Path + "\\" + PSTStoreName + "_SPLIT" + index + "_.";
+            if (!File.Exists(DestPath))
+            {
+                createdStorage = PersonalStorage.Create(DestPath, FileFormatVersion.Unicode);
+            }
+            else
+            {
+                createdStorage = PersonalStorage.FromFile(DestPath, true);
+            }
+            if (PSTStoreName != "")
+            {
+                createdStorage.Store.ChangeDisplayName(PSTStoreName);
+                try
+                {
+                    createdStorage.CreatePredefinedFolder("Calendar", StandardIpmFolder.Appointments);
+                    createdStorage.CreatePredefinedFolder("Contacts", StandardIpmFolder.Contacts);
+                    createdStorage.CreatePredefinedFolder("Journal", StandardIpmFolder.Journal);
+                    createdStorage.CreatePredefinedFolder("Inbox", StandardIpmFolder.Inbox);
+                    createdStorage.CreatePredefinedFolder("Notes", StandardIpmFolder.Outbox);
+                    createdStorage.CreatePredefinedFolder("Sent Items", StandardIpmFolder.SentItems);
+                    createdStorage.CreatePredefinedFolder("Tasks", StandardIpmFolder.Tasks);
+                }catch
+                {
+
+                }
+            }
+        }
+        public void ReleaseStore()
+        {
+            try
+            {
+                createdStorage.Dispose();
+            }
+            catch { }
+        }
+        public bool GetNodeFromPath(TreeNode node, string path)
+        {
+            bool currentStatus=false;
+            try
+            {
+                foreach (TreeNode n in node.Nodes)
+                {
+
+                    if (n.FullPath == path)
+                    {
+                        currentStatus=n.Checked;
+                        break;
+                    }
+                    if (n.Nodes.Count>0)
+                    {
+                        currentStatus = GetNodeFromPath(n, path);
+                        if (currentStatus)
+                            break;
+                    }                    
+                }
+            }
+            catch { }
+            return currentStatus;
+        }
+        #endregion
+    }
+
+}
