@@ -365,6 +365,66 @@ namespace PSTMerge
             catch { }
         }
 
+        private void ProcessFilesInBackground(object sender, DoWorkEventArgs e)
+        {
+            // The checked folders of every file, each with its place below the file built from the
+            // nodes' Name keys, since their Text carries the message count.
+            List<clsFolderList> checkedFolders = new List<clsFolderList>();
+            List<string> folderPaths = new List<string>();
+            int totalMessages = 0;
+            this.Invoke((MethodInvoker)delegate
+            {
+                ShowSourceDetails();
+                foreach (sourceFileList src in SourceFiles)
+                {
+                    foreach (clsFolderList fl in src.FolderList)
+                    {
+                        string folderPath = fl.TreeNode.Name;
+                        TreeNode fileNode = fl.TreeNode.Parent;
+                        while (fileNode.Parent != null)
+                        {
+                            folderPath = fileNode.Name + System.IO.Path.DirectorySeparatorChar + folderPath;
+                            fileNode = fileNode.Parent;
+                        }
+                        if (GetNodeFromPath(fileNode, fl.FullPath))
+                        {
+                            checkedFolders.Add(fl);
+                            folderPaths.Add(folderPath);
+                            totalMessages += fl.messageCount;
+                        }
+                    }
+                }
+            });
+            CreatePST(OutputFolder, "Merged", 1);
+            MessageCount = 0;
+            for (int i = 0; i < checkedFolders.Count; i++)
+            {
+                try
+                {
+                    FolderInfo destFolder = AddFolder(folderPaths[i], checkedFolders[i].folderInfo.ContainerClass);
+                    using (PersonalStorage source = PersonalStorage.FromFile(checkedFolders[i].currentFilePath))
+                    {
+                        foreach (MessageInfo messageInfo in checkedFolders[i].folderInfo.EnumerateMessages())
+                        {
+                            try
+                            {
+                                destFolder.AddMessage(source.ExtractMessage(messageInfo));
+                                MessageCount++;
+                                PercentDone = MessageCount * 100.0 / totalMessages;
+                                this.Invoke(ProgressCallback, messageInfo.Subject, folderPaths[i], (int)PercentDone);
+                            }
+                            catch { }
+                        }
+                    }
+                }
+                catch { }
+                LastFolderPath = folderPaths[i];
+                this.Invoke(new MethodInvoker(UpdateCountLabel));
+            }
+            ReleaseStore();
+            this.Invoke(new MethodInvoker(OpenOutputFolder));
+        }
+
         private void RunProgressThread()
         {
 
@@ -552,6 +612,36 @@ namespace PSTMerge
             }
             catch { }
             return currentStatus;
+        }
+        public int GetCheckedNodesCount(TreeNodeCollection nodes)
+        {
+            int count = 0;
+            foreach (TreeNode n in nodes)
+            {
+                if (n.Checked)
+                    count++;
+                count += GetCheckedNodesCount(n.Nodes);
+            }
+            return count;
+        }
+        private bool software_activation()
+        {
+            // The full mode needs an activation file whose code is the one the product computes
+            // for its serial key on this machine.
+            try
+            {
+                if (!File.Exists(ActivationFileName))
+                    return false;
+                XElement activation = XElement.Load(ActivationFileName);
+                LicenseInfo = new Lisense();
+                LicenseInfo.SerialKey = (string)activation.Element("SerialKey");
+                LicenseInfo.ActivationCode = (string)activation.Element("ActivationCode");
+                return LicenseInfo.ActivationCode == product.ActivationCode(LicenseInfo.SerialKey);
+            }
+            catch
+            {
+                return false;
+            }
         }
         #endregion
     }

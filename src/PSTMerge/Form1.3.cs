@@ -85,14 +85,20 @@ namespace PSTMerge
             NextButton.Enabled = false;
             BackButton.Enabled = false;
             TargetLabel.Text = OutputFolder;
-            StageLabel.Text = nu7bRaOFME.ToUpper();
+            StageLabel.Text = LimitMode.ToUpper();
         }
 
           void OpenOutputFolder()
         {
             // Starting a folder path opens it in the shell's default handler. This happens before
             // the wizard moves on.
-            System.Diagnostics.Process.Start(OutputFolder);
+            try
+            {
+                System.Diagnostics.Process.Start(OutputFolder);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+            }
             // Advances to the final page. Back stays disabled so a finished merge cannot be
             // revisited.
             Wizard.ClickNext();
