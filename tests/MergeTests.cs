@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using AdvancedWizardControl.WizardPages;
+using PSTMerge;
+using Xunit;
+
+public class MergeTests : IDisposable
+{
+    private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+
+    public MergeTests()
+    {
+        Directory.CreateDirectory(folder);
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(folder, true);
+    }
+
+    private XElement MergedStore()
+    {
+        return XElement.Load(Directory.GetFiles(folder).Single());
+    }
+
+    private static XElement Folder(XElement parent, string name)
+    {
+        return parent.Elements("Folder").Single(f => (string)f.Attribute("DisplayName") == name);
+    }
+
+    private static string[] Subjects(XElement folder)
+    {
+        return folder.Elements("Message").Select(m => (string)m.Attribute("Subject")).ToArray();
+    }
+
+    [Fact]
+    public void Merge_PutsTheCheckedFoldersOfAllFilesIntoOneStore()
+    {
+        Form1 form = Ui.LoadTrees("Office.pst", "Home.pst");
+        bool closed = false;
+        form.FormClosed += (s, e) => closed = true;
+        Ui.Get<TreeView>(form, "folderTree").Nodes[0].Nodes["Sent Items"].Checked = false;
+        Ui.Click(form, "NextButton");
+        Ui.ChooseFolder(form, folder);
+        Ui.Click(form, "NextButton");
+        AdvancedWizardPage finish = Ui.Get<AdvancedWizardPage>(form, "FinishPage");
+        Ui.WaitUntil(() => finish.Visible);
+
+        Assert.True(finish.Visible);
+        Assert.Equal(100, Ui.Get<ProgressBar>(form, "MigrationProgress").Value);
+        XElement store = MergedStore();
+        XElement inbox = Folder(store, "Inbox");
+        Assert.Equal(new[] { "Quarterly report", "Team lunch", "Holiday photos" }, Subjects(inbox));
+        Assert.Equal(new[] { "Kick-off meeting" }, Subjects(Folder(inbox, "Projects")));
+        Assert.Equal(new[] { "Apple pie", "Lentil soup" }, Subjects(Folder(store, "Recipes")));
+        Assert.Empty(Subjects(Folder(store, "Sent Items")));
+
+        Ui.Click(form, "NextButton");
+        Assert.True(closed);
+    }
+
+    [Fact]
+    public void AddFolder_ReusesAFolderAndCreatesANewPathLevelByLevel()
+    {
+        using (Form1 form = new Form1())
+        {
+            Assert.Null(form.AddFolder("Inbox", "IPF.Note"));
+            form.CreatePST(folder, "Merged", 1);
+            string sep = Path.DirectorySeparatorChar.ToString();
+            Assert.Equal("Inbox", form.AddFolder("Inbox", "IPF.Note").DisplayName);
+            Assert.Equal("C", form.AddFolder("A" + sep + "B" + sep + "C", null).DisplayName);
+            form.AddFolder("A" + sep + "D", "IPF.Note");
+            form.ReleaseStore();
+        }
+        XElement store = MergedStore();
+        Assert.Single(store.Elements("Folder"), f => (string)f.Attribute("DisplayName") == "Inbox");
+        XElement a = Folder(store, "A");
+        Assert.Equal(new[] { "B", "D" }, a.Elements("Folder").Select(f => (string)f.Attribute("DisplayName")));
+        Assert.Equal("Inbox", (string)Folder(Folder(a, "B"), "C").Attribute("ContainerClass"));
+    }
+
+    [Fact]
+    public void GetNodeFromPath_ReadsANestedNodesCheck()
+    {
+        using (TreeView tree = new TreeView())
+        using (Form1 form = new Form1())
+        {
+            TreeNode file = tree.Nodes.Add("file.pst");
+            file.Nodes.Add("Sent Items").Checked = true;
+            TreeNode inbox = file.Nodes.Add("Inbox");
+            inbox.Checked = true;
+            TreeNode projects = inbox.Nodes.Add("Projects");
+            TreeNode done = projects.Nodes.Add("Done");
+            done.Checked = true;
+            Assert.False(form.GetNodeFromPath(file, projects.FullPath));
+            Assert.True(form.GetNodeFromPath(file, done.FullPath));
+            Assert.True(form.GetNodeFromPath(file, inbox.FullPath));
+        }
+    }
+}
