@@ -18,7 +18,6 @@ namespace Aspose.Email.Storage.Pst
 {
     public enum FileFormatVersion
     {
-        Ansi,
         Unicode
     }
 
@@ -185,7 +184,5 @@ namespace Aspose.Email.Mapi
         }
 
         internal XElement Element { get; }
-
-        public string Subject => (string)Element.Attribute("Subject") ?? "";
     }
 }
