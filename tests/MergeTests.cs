@@ -39,27 +39,29 @@ public class MergeTests : IDisposable
     [Fact]
     public void Merge_PutsTheCheckedFoldersOfAllFilesIntoOneStore()
     {
-        Form1 form = Ui.LoadTrees("Office.pst", "Home.pst");
-        bool closed = false;
-        form.FormClosed += (s, e) => closed = true;
-        Ui.Get<TreeView>(form, "folderTree").Nodes[0].Nodes["Sent Items"].Checked = false;
-        Ui.Click(form, "NextButton");
-        Ui.ChooseFolder(form, folder);
-        Ui.Click(form, "NextButton");
-        AdvancedWizardPage finish = Ui.Get<AdvancedWizardPage>(form, "FinishPage");
-        Ui.WaitUntil(() => finish.Visible);
+        using (Form1 form = Ui.LoadTrees("Office.pst", "Home.pst"))
+        {
+            bool closed = false;
+            form.FormClosed += (s, e) => closed = true;
+            Ui.Get<TreeView>(form, "folderTree").Nodes[0].Nodes["Sent Items"].Checked = false;
+            Ui.Click(form, "NextButton");
+            Ui.ChooseFolder(form, folder);
+            Ui.Click(form, "NextButton");
+            AdvancedWizardPage finish = Ui.Get<AdvancedWizardPage>(form, "FinishPage");
+            Ui.WaitUntil(() => finish.Visible);
 
-        Assert.True(finish.Visible);
-        Assert.Equal(100, Ui.Get<ProgressBar>(form, "MigrationProgress").Value);
-        XElement store = MergedStore();
-        XElement inbox = Folder(store, "Inbox");
-        Assert.Equal(new[] { "Quarterly report", "Team lunch", "Holiday photos" }, Subjects(inbox));
-        Assert.Equal(new[] { "Kick-off meeting" }, Subjects(Folder(inbox, "Projects")));
-        Assert.Equal(new[] { "Apple pie", "Lentil soup" }, Subjects(Folder(store, "Recipes")));
-        Assert.Empty(Subjects(Folder(store, "Sent Items")));
+            Assert.True(finish.Visible);
+            Assert.Equal(100, Ui.Get<ProgressBar>(form, "MigrationProgress").Value);
+            XElement store = MergedStore();
+            XElement inbox = Folder(store, "Inbox");
+            Assert.Equal(new[] { "Quarterly report", "Team lunch", "Holiday photos" }, Subjects(inbox));
+            Assert.Equal(new[] { "Kick-off meeting" }, Subjects(Folder(inbox, "Projects")));
+            Assert.Equal(new[] { "Apple pie", "Lentil soup" }, Subjects(Folder(store, "Recipes")));
+            Assert.Empty(Subjects(Folder(store, "Sent Items")));
 
-        Ui.Click(form, "NextButton");
-        Assert.True(closed);
+            Ui.Click(form, "NextButton");
+            Assert.True(closed);
+        }
     }
 
     [Fact]

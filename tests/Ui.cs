@@ -23,12 +23,13 @@ static class Ui
     }
 
     /// <summary>Runs open, which shows a modal form, and hands that form to act once it is up.</summary>
-    public static void Modal(Form owner, Action open, Action<Form> act)
+    public static void Modal(Action open, Action<Form> act)
     {
+        Form[] before = Application.OpenForms.Cast<Form>().ToArray();
         Timer timer = new Timer { Interval = 50 };
         timer.Tick += (s, e) =>
         {
-            Form modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != owner);
+            Form modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !before.Contains(f));
             if (modal != null)
             {
                 timer.Stop();
@@ -44,13 +45,13 @@ static class Ui
     public static string NextWithMessage(Form1 form)
     {
         string caption = null;
-        Modal(form, () => Click(form, "NextButton"), box => { caption = box.Text; box.Close(); });
+        Modal(() => Click(form, "NextButton"), box => { caption = box.Text; box.Close(); });
         return caption;
     }
 
     public static void AddFile(Form1 form, string path)
     {
-        Modal(form, () => Click(form, "AddFilesButton"), dialog =>
+        Modal(() => Click(form, "AddFilesButton"), dialog =>
         {
             dialog.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = path;
             dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
@@ -60,7 +61,7 @@ static class Ui
     /// <summary>Picks a folder in the folder browser by opening its tree down to the folder.</summary>
     public static void ChooseFolder(Form1 form, string path)
     {
-        Modal(form, () => Click(form, "BrowseButton"), dialog =>
+        Modal(() => Click(form, "BrowseButton"), dialog =>
         {
             TreeView tree = dialog.Controls.OfType<TreeView>().First();
             PropertyInfo realPath = tree.Nodes[0].GetType().GetProperty("RealPath");

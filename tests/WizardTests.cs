@@ -107,7 +107,7 @@ public class WizardTests
         {
             form.Show();
             string[] texts = null;
-            Ui.Modal(form, () => Ui.Get<ToolStripMenuItem>(form, "AboutMenuItem").PerformClick(), about =>
+            Ui.Modal(() => Ui.Get<ToolStripMenuItem>(form, "AboutMenuItem").PerformClick(), about =>
             {
                 texts = about.Controls.OfType<Label>().Select(l => l.Text).ToArray();
                 about.Close();
