@@ -27,7 +27,7 @@ namespace Aspose.Email.Storage.Pst
         Contacts,
         Journal,
         Inbox,
-        Outbox,
+        Notes,
         SentItems,
         Tasks
     }
@@ -78,6 +78,8 @@ namespace Aspose.Email.Storage.Pst
                 containerClass = "IPF.Contact";
             else if (folderType == StandardIpmFolder.Journal)
                 containerClass = "IPF.Journal";
+            else if (folderType == StandardIpmFolder.Notes)
+                containerClass = "IPF.StickyNote";
             else if (folderType == StandardIpmFolder.Tasks)
                 containerClass = "IPF.Task";
             return RootFolder.AddSubFolder(name, containerClass);

@@ -36,6 +36,17 @@ public class MergeTests : IDisposable
         return folder.Elements("Message").Select(m => (string)m.Attribute("Subject")).ToArray();
     }
 
+    /// <summary>Goes on from the folder choice to the merge into the test's folder; tells whether it ended.</summary>
+    private bool MergeInto(Form1 form)
+    {
+        Ui.Click(form, "NextButton");
+        Ui.ChooseFolder(form, folder);
+        Ui.Click(form, "NextButton");
+        AdvancedWizardPage finish = Ui.Get<AdvancedWizardPage>(form, "FinishPage");
+        Ui.WaitUntil(() => finish.Visible);
+        return finish.Visible;
+    }
+
     [Fact]
     public void Merge_PutsTheCheckedFoldersOfAllFilesIntoOneStore()
     {
@@ -44,13 +55,7 @@ public class MergeTests : IDisposable
             bool closed = false;
             form.FormClosed += (s, e) => closed = true;
             Ui.Get<TreeView>(form, "folderTree").Nodes[0].Nodes["Sent Items"].Checked = false;
-            Ui.Click(form, "NextButton");
-            Ui.ChooseFolder(form, folder);
-            Ui.Click(form, "NextButton");
-            AdvancedWizardPage finish = Ui.Get<AdvancedWizardPage>(form, "FinishPage");
-            Ui.WaitUntil(() => finish.Visible);
-
-            Assert.True(finish.Visible);
+            Assert.True(MergeInto(form));
             Assert.Equal(100, Ui.Get<ProgressBar>(form, "MigrationProgress").Value);
             XElement store = MergedStore();
             XElement inbox = Folder(store, "Inbox");
@@ -65,7 +70,27 @@ public class MergeTests : IDisposable
     }
 
     [Fact]
-    public void AddFolder_ReusesAFolderAndCreatesANewPathLevelByLevel()
+    public void Merge_LeavesOutAListedFileThatIsGoneFromTheDisk()
+    {
+        string gone = Path.Combine(folder, "Gone.pst");
+        File.Copy(Path.Combine(Ui.Samples, "Home.pst"), gone);
+        using (Form1 form = new Form1())
+        {
+            form.Show();
+            Ui.AddFile(form, Path.Combine(Ui.Samples, "Office.pst"));
+            Ui.AddFile(form, gone);
+            File.Delete(gone);
+            Ui.Click(form, "NextButton");
+            Ui.WaitUntil(() => Ui.Get<Button>(form, "NextButton").Enabled);
+
+            Assert.Single(Ui.Get<TreeView>(form, "folderTree").Nodes);
+            Assert.True(MergeInto(form));
+            Assert.Equal(new[] { "Quarterly report", "Team lunch" }, Subjects(Folder(MergedStore(), "Inbox")));
+        }
+    }
+
+    [Fact]
+    public void NewStore_IsAPstFileWhoseFoldersGetTheirTypesLevelByLevel()
     {
         using (Form1 form = new Form1())
         {
@@ -74,14 +99,19 @@ public class MergeTests : IDisposable
             string sep = Path.DirectorySeparatorChar.ToString();
             Assert.Equal("Inbox", form.AddFolder("Inbox", "IPF.Note").DisplayName);
             Assert.Equal("C", form.AddFolder("A" + sep + "B" + sep + "C", null).DisplayName);
-            form.AddFolder("A" + sep + "D", "IPF.Note");
+            form.AddFolder("A" + sep + "D", "IPF.Appointment");
+            form.AddFolder("Task", "");
             form.ReleaseStore();
         }
+        Assert.Equal(".pst", Path.GetExtension(Directory.GetFiles(folder).Single()));
         XElement store = MergedStore();
+        Assert.Equal("IPF.StickyNote", (string)Folder(store, "Notes").Attribute("ContainerClass"));
         Assert.Single(store.Elements("Folder"), f => (string)f.Attribute("DisplayName") == "Inbox");
         XElement a = Folder(store, "A");
         Assert.Equal(new[] { "B", "D" }, a.Elements("Folder").Select(f => (string)f.Attribute("DisplayName")));
-        Assert.Equal("Inbox", (string)Folder(Folder(a, "B"), "C").Attribute("ContainerClass"));
+        Assert.Equal("IPF.Note", (string)Folder(Folder(a, "B"), "C").Attribute("ContainerClass"));
+        Assert.Equal("IPF.Appointment", (string)Folder(a, "D").Attribute("ContainerClass"));
+        Assert.Equal("IPF.Task", (string)Folder(store, "Task").Attribute("ContainerClass"));
     }
 
     [Fact]

@@ -163,10 +163,10 @@ namespace PSTMerge
                 if (src.FolderList == null)
                 {
                     TreeNode oStoreNode = null;
+                    FoldersToMerge = new List<clsFolderList>();
                     if (File.Exists(PSTFilePath))
                     {
                         TreeNode tempNode = null;
-                        FoldersToMerge = new List<clsFolderList>();
                         int imgIndex = 10;
                         if (this.folderTree.InvokeRequired)
                         {
@@ -256,9 +256,14 @@ namespace PSTMerge
                                 }
                             }
                         }
-                        catch { }
+                        catch (Exception x)
+                        {
+                            this.Invoke((MethodInvoker)delegate { MessageBox.Show(PSTFilePath + "\n" + x.Message, product.pd_title); });
+                        }
                     }
                     src.FolderList = FoldersToMerge;
+                    if (oStoreNode == null)
+                        continue;
                     if (this.folderTree.InvokeRequired)
                     {
                         this.folderTree.Invoke((MethodInvoker)delegate
@@ -478,15 +483,15 @@ namespace PSTMerge
                     FolderType = "IPF.Note";
 
                 if (FolderType == "IPF.Note" || FolderType.ToLower() == "mail")
-                    FolderType = "Inbox";
+                    FolderType = "IPF.Note";
                 else if (FolderType == "IPF.Folder" || FolderType.ToLower() == "folder")
-                    FolderType = "Folder";
+                    FolderType = "IPF.Folder";
                 else if (FolderType == "Sent Items" || FolderType.ToLower() == "sent items")
-                    FolderType = "Sent Items";
+                    FolderType = "IPF.Note";
                 else if (FolderType == "IPF.Appointment" || FolderType.ToLower() == "calender")
-                    FolderType = "Calendar";
+                    FolderType = "IPF.Appointment";
                 else if (FolderType == "Inbox" || FolderType.ToLower() == "inbox")
-                    FolderType = "Inbox";
+                    FolderType = "IPF.Note";
 
 
                 foreach (string D in path)
@@ -516,23 +521,23 @@ namespace PSTMerge
                                     }
                                     else if (D == "Inbox")
                                     {
-                                        FolderType = "Inbox";
+                                        FolderType = "IPF.Note";
                                     }
                                     else if (D == "Sent Items")
                                     {
-                                        FolderType = "Sent Items";
+                                        FolderType = "IPF.Note";
                                     }
                                     else if (D == "Calendar")
                                     {
-                                        FolderType = "Calendar";
+                                        FolderType = "IPF.Appointment";
                                     }
                                     else if (D == "Inbox")
                                     {
-                                        FolderType = "Inbox";
+                                        FolderType = "IPF.Note";
                                     }
                                     else if (D == "Task")
                                     {
-                                        FolderType = "Task";
+                                        FolderType = "IPF.Task";
                                     }
                                     else
                                     {
@@ -554,7 +559,7 @@ namespace PSTMerge
 
         public void CreatePST(String Path, string PSTStoreName, int index)
         {
-            string DestPath = Path + "\\" + PSTStoreName + "_SPLIT" + index + "_.";
+            string DestPath = Path + "\\" + PSTStoreName + "_SPLIT" + index + ".pst";
             if (!File.Exists(DestPath))
             {
                 createdStorage = PersonalStorage.Create(DestPath, FileFormatVersion.Unicode);
@@ -572,7 +577,7 @@ namespace PSTMerge
                     createdStorage.CreatePredefinedFolder("Contacts", StandardIpmFolder.Contacts);
                     createdStorage.CreatePredefinedFolder("Journal", StandardIpmFolder.Journal);
                     createdStorage.CreatePredefinedFolder("Inbox", StandardIpmFolder.Inbox);
-                    createdStorage.CreatePredefinedFolder("Notes", StandardIpmFolder.Outbox);
+                    createdStorage.CreatePredefinedFolder("Notes", StandardIpmFolder.Notes);
                     createdStorage.CreatePredefinedFolder("Sent Items", StandardIpmFolder.SentItems);
                     createdStorage.CreatePredefinedFolder("Tasks", StandardIpmFolder.Tasks);
                 }catch
