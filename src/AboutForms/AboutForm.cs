@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 using LocalizedStrings;
@@ -19,12 +18,10 @@ namespace AboutForms
 	{
 		public string SerialKey
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this.serialKey;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				this.serialKey = value;
@@ -33,12 +30,10 @@ namespace AboutForms
 
 		public Product Product
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this.product;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				this.product = value;
@@ -47,33 +42,26 @@ namespace AboutForms
 
 		public Lisense License
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this.license;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				this.license = value;
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public AboutForm()
 		{
 			this.InitializeComponent();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		[SpecialName]
 		public string GetVersionString()
 		{
 			return Assembly.GetExecutingAssembly().GetName().Version.ToString();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		[SpecialName]
 		public string GetCopyright()
 		{
 			object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyCopyrightAttribute), false);
@@ -90,8 +78,6 @@ namespace AboutForms
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		[SpecialName]
 		public string GetCompany()
 		{
 			object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyCompanyAttribute), false);
@@ -108,7 +94,6 @@ namespace AboutForms
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void AboutForm_Load(object e, EventArgs o)
 		{
 			// Product must be assigned before the form is shown, because every label here reads
@@ -125,13 +110,11 @@ namespace AboutForms
 			this.buyUrlLabel.Text = this.Product.pd_buyurl;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void okButton_Click(object e, EventArgs o)
 		{
 			this.Close();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void moreInfoButton_Click(object e, EventArgs o)
 		{
 			// The value is passed to the shell, which opens it with the default handler for its
@@ -139,7 +122,6 @@ namespace AboutForms
 			Process.Start(this.Product.pd_about_url);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool e)
 		{
 			// Owned components are released only on an explicit dispose, not during finalization.
@@ -151,7 +133,6 @@ namespace AboutForms
 			base.Dispose(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
 			ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(AboutForm));

@@ -1,12 +1,10 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace Launcher
 {
 	internal static class Bootstrap
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		[STAThread]
 		private static void Main()
 		{

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Globalization;
 using System.Resources;
-using System.Runtime.CompilerServices;
 
 namespace PSTMerge.Properties
 {
@@ -15,7 +14,6 @@ namespace PSTMerge.Properties
 
 		private static CultureInfo resourceCulture;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal Resources()
 		{
 		}
@@ -23,7 +21,6 @@ namespace PSTMerge.Properties
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		internal static ResourceManager Manager
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				if (ReferenceEquals(resourceMan, null))
@@ -38,12 +35,10 @@ namespace PSTMerge.Properties
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		internal static CultureInfo Culture
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return resourceCulture;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				resourceCulture = value;
