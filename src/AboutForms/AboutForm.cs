@@ -65,9 +65,8 @@ namespace AboutForms
 		public string GetCopyright()
 		{
 			object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyCopyrightAttribute), false);
-			bool flag = customAttributes.Length == 0;
 			string result;
-			if (flag)
+			if (customAttributes.Length == 0)
 			{
 				result = "";
 			}
@@ -81,9 +80,8 @@ namespace AboutForms
 		public string GetCompany()
 		{
 			object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyCompanyAttribute), false);
-			bool flag = customAttributes.Length == 0;
 			string result;
-			if (flag)
+			if (customAttributes.Length == 0)
 			{
 				result = "";
 			}
@@ -94,7 +92,7 @@ namespace AboutForms
 			return result;
 		}
 
-		private void AboutForm_Load(object e, EventArgs o)
+		private void AboutForm_Load(object sender, EventArgs e)
 		{
 			// Product must be assigned before the form is shown, because every label here reads
 			// from it and a null Product throws on load.
@@ -110,27 +108,26 @@ namespace AboutForms
 			this.buyUrlLabel.Text = this.Product.pd_buyurl;
 		}
 
-		private void okButton_Click(object e, EventArgs o)
+		private void okButton_Click(object sender, EventArgs e)
 		{
 			this.Close();
 		}
 
-		private void moreInfoButton_Click(object e, EventArgs o)
+		private void moreInfoButton_Click(object sender, EventArgs e)
 		{
 			// The value is passed to the shell, which opens it with the default handler for its
 			// form, such as the browser for a web address.
 			Process.Start(this.Product.pd_about_url);
 		}
 
-		protected override void Dispose(bool e)
+		protected override void Dispose(bool disposing)
 		{
 			// Owned components are released only on an explicit dispose, not during finalization.
-			bool flag = e && this.components != null;
-			if (flag)
+			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
 			}
-			base.Dispose(e);
+			base.Dispose(disposing);
 		}
 
 		private void InitializeComponent()
