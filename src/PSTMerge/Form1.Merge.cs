@@ -47,7 +47,7 @@ namespace PSTMerge
                         else
                         {
                             imgIndex = iconAssignetor(subFolder.DisplayName, subFolder.ContainerClass);
-                            tempnode = (TreeNode)parentNode.Nodes.Add(subFolder.DisplayName, subFolder.DisplayName, imgIndex, imgIndex);
+                            tempnode = parentNode.Nodes.Add(subFolder.DisplayName, subFolder.DisplayName, imgIndex, imgIndex);
                             tempnode.Expand();
                             if (countmessage != 0)
                                 tempnode.Text = tempnode.Text + " (" + countmessage.ToString() + ")";
@@ -70,72 +70,71 @@ namespace PSTMerge
         private int iconAssignetor(string foldname,string containertype)
         {
             int imgIndex = 0;
-            string foldtype = foldname;
-            if (foldtype == this.ProductName)
+            if (foldname == this.ProductName)
             {
                 imgIndex = 0;
             }
-            else if (foldtype == "Inbox" || foldtype == "受信トレイ")
+            else if (foldname == "Inbox" || foldname == "受信トレイ")
             {
                 imgIndex = 3;
             }
-            else if (foldtype == "Sent Items" || foldtype == "送信済みアイテム")
+            else if (foldname == "Sent Items" || foldname == "送信済みアイテム")
             {
                 imgIndex = 10;
             }
-            else if (foldtype == "Calendar")
+            else if (foldname == "Calendar")
             {
                 imgIndex = 9;
             }
-            else if (foldtype == "Contacts")
+            else if (foldname == "Contacts")
             {
                 imgIndex = 7;
             }
-            else if (foldtype == "Journal")
+            else if (foldname == "Journal")
             {
                 imgIndex = 5;
             }
-            else if (foldtype == "Notes")
+            else if (foldname == "Notes")
             {
                 imgIndex = 10;
             }
-            else if (foldtype == "Outbox")
+            else if (foldname == "Outbox")
             {
                 imgIndex = 4;
             }
-            else if (foldtype == "Deleted Items" || containertype.Contains("3.0") || containertype.Contains("4.0"))
+            else if (foldname == "Deleted Items" || containertype.Contains("3.0") || containertype.Contains("4.0"))
             {
                 imgIndex = 2;
             }
-            else if (foldtype == "Tasks" || containertype.Contains("1.0") || containertype.Contains("2.0"))
+            else if (foldname == "Tasks" || containertype.Contains("1.0") || containertype.Contains("2.0"))
             {
                 imgIndex = 1;
             }
-            else if (foldtype == "5340aa7c-June18_Schedule" || containertype.Contains("8.0") || containertype.Contains("9.0"))
+            else if (foldname == "5340aa7c-June18_Schedule" || containertype.Contains("8.0") || containertype.Contains("9.0"))
             {
                 imgIndex = 8;
             }
-            else if (foldtype == "5340aa7c-IAR_Reports" || containertype.Contains("6.0") || containertype.Contains("7.0"))
+            else if (foldname == "5340aa7c-IAR_Reports" || containertype.Contains("6.0") || containertype.Contains("7.0"))
             {
                 imgIndex = 6;
             }
-            else if (foldtype == "LostAndFound")
+            else if (foldname == "LostAndFound")
             {
                 imgIndex = 10;
             }
-            else if (foldtype == "送信トレイ" || foldtype == "削除済みアイテム" || foldtype == "Task" || containertype.Contains("IPF.Task") || containertype.Contains("a.0"))
+            else if (foldname == "送信トレイ" || foldname == "削除済みアイテム" || foldname == "Task" || containertype.Contains("IPF.Task") || containertype.Contains("a.0"))
             {
                 imgIndex = 9;
             }
-            else if (foldtype == "Search Folders")
+            else if (foldname == "Search Folders")
             {
                 imgIndex = 10;
             }
-            else if (foldtype == "Top of Personal Folders")
+            else if (foldname == "Top of Personal Folders")
             {
                 imgIndex = 10;
             }
-            else if (foldtype == "7340aa7c-Schedule")
+            else if (foldname == "7340aa7c-Schedule")
             {
                 imgIndex = 10;
             }
@@ -299,7 +298,7 @@ namespace PSTMerge
 
         private void OnWizardPageChanging(object sender, WizardEventArgs e)
         {
-            string curPageName = ((System.Windows.Forms.Control)(Wizard.WizardPages[e.CurrentPageIndex])).Name;
+            string curPageName = Wizard.WizardPages[e.CurrentPageIndex].Name;
             if (curPageName == "tstwPage2")
             {
                 if (SourceFiles.Count > 0)
@@ -453,7 +452,6 @@ namespace PSTMerge
                 }
                 else
                 {
-                    t_BigOperation = null;
                     t_BigOperation = new Thread(RunProgressThread);
                     t_BigOperation.IsBackground = true;
                     t_BigOperation.Name = "Thread 1 : Splitting PST";
@@ -475,9 +473,8 @@ namespace PSTMerge
             if (createdStorage != null)
             {
                 FolderInfo parentFolder = createdStorage.RootFolder;
-                FolderInfo newFolder = default(FolderInfo);
 
-                string[] path = folderPath.Split((char)(System.IO.Path.DirectorySeparatorChar));
+                string[] path = folderPath.Split(System.IO.Path.DirectorySeparatorChar);
 
                 if (FolderType == null)
                     FolderType = "IPF.Note";
@@ -544,8 +541,7 @@ namespace PSTMerge
                                         FolderType = "IPF.Note";
                                     }
                                 }
-                                newFolder = parentFolder.AddSubFolder(D, FolderType);
-                                parentFolder = newFolder;
+                                parentFolder = parentFolder.AddSubFolder(D, FolderType);
                             }
                         }
                         catch { }
