@@ -8,7 +8,7 @@ namespace PSTMerge
 {
     public partial class Form1 : Form
     {
-        public delegate void ProgressDelegate(string subject, string status, int messageCount1);
+        public delegate void ProgressDelegate(string subject, string status, int percentDone);
 
         /// <summary>
         /// Signature for marshalling text updates from a worker thread onto the UI thread through

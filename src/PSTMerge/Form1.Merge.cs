@@ -347,7 +347,7 @@ namespace PSTMerge
                 {
                     BackButton.Enabled = false;
                     NextButton.Enabled = false;
-                    startSplit();
+                    startMerge();
                 }
             }
             else
@@ -357,12 +357,12 @@ namespace PSTMerge
         }
         #endregion
 
-        public void UpdateProgressMeter(string subject, string status, int messageCount1)
+        public void UpdateProgressMeter(string subject, string status, int percentDone)
         {
             try
             {
                 StageLabel.Text = status;
-                MigrationProgress.Value = messageCount1;
+                MigrationProgress.Value = percentDone;
                 ProgressLabel.Text = subject;
                 ProgressLabel.Refresh();
             }
@@ -442,7 +442,7 @@ namespace PSTMerge
             }
         }
         #region "Method(s)"
-        public void startSplit()
+        public void startMerge()
         {
             if (t_BigOperation != null)
             {
