@@ -1,4 +1,4 @@
-// The program's hidden strings are read by number through this class, and the first commit holds no
+// The program's hidden strings are read by number through this class, and the project holds no
 // table for them. Nothing is decoded here: each lookup returns a neutral placeholder made from its id.
 namespace LocalizedStrings
 {
